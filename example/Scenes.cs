@@ -240,7 +240,7 @@ public static class Scenes
         // Traffic: a car that stops for the bus, a truck that waits, then drives off and back, and a
         // car that stops by itself.
         MoveTowards traffic = Add<MoveTowards>(Make("traffic", null, 100, 0, 0));
-        traffic.target = new Vector3(300, 0, 0);
+        traffic.target = new Vector3(2000, 0, 0);
         traffic.speed = 10;
         StopCar stopCar = Add<StopCar>(traffic.gameObject);
         stopCar.car = traffic.gameObject;

@@ -64,8 +64,9 @@ public class GameManager : MonoBehaviour {
     	    
     		bus_sound.SetActive(false);
     	}
-        // Cleared before the level starts, because the static value survives a scene reload.
+        // Cleared before the level starts, because the static values survive a scene reload.
         checkPoint = 0;
+        TriggerAndpick.pickcounter = 0;
         for (i = 0; (i < missions.Length); i++) {
             missions[i].active = false;
         }

@@ -61,6 +61,15 @@ public class MoveTowards : MonoBehaviour {
         }
     }
 
+    // Sent by StopCar while the bus is near.
+    public virtual void Pause() {
+        this.enabled = false;
+    }
+
+    public virtual void Resume() {
+        this.enabled = true;
+    }
+
     public virtual void Die() {
         UnityEngine.Object.Destroy(this.gameObject);
     }

@@ -33,7 +33,6 @@ public class SelectLevel : MonoBehaviour
 
 	public virtual void Update()
 	{
-		// Runs each frame; unlocked must stay below both array lengths or indexing throws.
 		lock_unlock();
 		if ((Application.platform == RuntimePlatform.Android && Input.GetKey(KeyCode.Escape)))
 		{
@@ -119,7 +118,7 @@ public class SelectLevel : MonoBehaviour
 	public virtual void lock_unlock()
 	{
 		// Inclusive bound: unlocked 2 reveals levels 0, 1 and 2.
-		for (int i = 0; i <= unlocked; i++)
+		for (int i = 0; i <= unlocked && i < levels.Length; i++)
 		{
 			lockedImg[i].active = (false);
 			levels[i].active = (true);

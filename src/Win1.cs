@@ -106,7 +106,7 @@ public class Win1 : UnityEngine.MonoBehaviour
                     {
                         UnityEngine.AudioListener.volume = 1;
 
-                        if ( UnityEngine.PlayerPrefs.GetInt( "ON" ) == 0 )
+                        if ( UnityEngine.PlayerPrefs.GetInt( "Sound" ) == 0 )
                         {
                             ( this ).audio.PlayOneShot( button_click );
                         }

@@ -40,7 +40,7 @@ public class ai : MonoBehaviour
         // Within 6 units counts as arrived.
         if ((d < 6))
         {
-            if ((i < targets.Length - 1))
+            if ((i < targets.Length))
             {
                 i = i + 1;
             }
