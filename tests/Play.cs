@@ -30,11 +30,13 @@ public abstract class Play
     protected static T Get<T>(string name) where T : Component => Named(name).GetComponent<T>();
 
     // Opens a level from the level select screen, waits out its instruction and taps to start.
-    protected string Level(int level, int missionClear = -1)
+    protected string Level(int level, int missionClear)
     {
-        PlayerPrefs.SetInt("MissionClear", missionClear < 0 ? level : missionClear);
+        PlayerPrefs.SetInt("MissionClear", missionClear);
         return Do("tap play", "tap level" + level, "wait 5.1", "tap tap");
     }
 
-    protected string Win0() => Level(0) + Do("enter pickup0_1", "wait 3.1", "enter checkpoint0_1");
+    protected string Level(int level) => Level(level, level);
+
+    protected const string Won = "enter pickup0_1;wait 3.1;enter checkpoint0_1";
 }
