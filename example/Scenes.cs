@@ -125,12 +125,13 @@ public static class Scenes
             GameObject mission = manager.missions[level] = Make("mission" + level, missions);
             for (int k = 1; k <= pickups[level]; k++)
             {
-                TriggerAndpick stop = Add<TriggerAndpick>(Make("pickup" + level + "_" + k, mission, 10 * k, 0, 100 * level));
+                float x = 10 * k, z = 100 * level;
+                TriggerAndpick stop = Add<TriggerAndpick>(Make("pickup" + level + "_" + k, mission, x, 0, z));
                 stop.busControl = control;
                 stop.tapWait = tapWait;
                 stop.child = Make(stop.name + "_sign", stop.gameObject);
                 Add<Animation>(stop.child);
-                stop.policeofficers = new[] { Make(stop.name + "_officer1", mission), Make(stop.name + "_officer2", mission) };
+                stop.policeofficers = new[] { Make(stop.name + "_officer1", mission, x, 0, z), Make(stop.name + "_officer2", mission, x, 0, z) };
                 stop.policeofficers[1].SetActive(false);
                 stop.animator = stop.policeofficers.Select(Add<Animator>).ToArray();
                 MoveTowardsBus walk = Add<MoveTowardsBus>(stop.policeofficers[0]);

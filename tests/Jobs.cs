@@ -262,8 +262,9 @@ public class WorldTests : Play
         }
         Assert.Equal(new HashSet<float> { 0, 4 }, red);
         Assert.Equal(new HashSet<float> { 0, 4 }, blue);
-        Do("wait 10");
+        Do("place Bus 0 0 " + (int)Named("officer").transform.position.z);
         Assert.Equal("Fire_standing", Get<Animation>("officer").playing);
+        Do("wait 10");
         Assert.Same(Named("walkerTarget1").transform, Get<ai>("walker").currentTarget);
     }
 
