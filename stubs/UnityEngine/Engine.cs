@@ -54,6 +54,8 @@ namespace UnityEngine
             now += Time.deltaTime;
             foreach (Component c in Live().Where(c => !c.started).ToList())
             {
+                if (!c.gameObject.activeInHierarchy)
+                    continue;
                 c.started = true;
                 if (Call(c, "Start", null, out object result) && result is IEnumerator routine)
                     StartCoroutine((MonoBehaviour)c, routine);
