@@ -67,6 +67,7 @@ public class GameOver : MonoBehaviour {
                         Application.LoadLevel(Application.loadedLevel);
                     } else if (quit.HitTest(tempVar[i].position)) {
                         Time.timeScale = 1;
+                        Application.Quit();
                     } else if (home.HitTest(tempVar[i].position)) {
                         Time.timeScale = 1;
                         Application.LoadLevel("MainMenuHill");

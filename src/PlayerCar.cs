@@ -50,12 +50,12 @@ public class PlayerCar : MonoBehaviour
         // Moves deltaTime/0.5 of the way to the new tilt each frame, smoothing sensor noise.
         currentAcceletaion = Vector3.Lerp(currentAcceletaion, Input.acceleration - zeroAcceleration,
             Time.deltaTime / smooth);
-        GetAxisH = Mathf.Clamp(currentAcceletaion.x * sensH, -1, 1);
+        GetAxisH = Mathf.Clamp(currentAcceletaion.x * sensH + Input.GetAxis("Horizontal"), -1, 1);
         RearWheel_right.motorTorque = EngineTorque / GearRatio[CurrentGear] * Input.GetAxis("Vertical");
         RearWheel_left.motorTorque = EngineTorque / GearRatio[CurrentGear] * Input.GetAxis("Vertical");
         // Steering spans plus or minus 12 degrees.
-        FrontWheel_right.steerAngle = 12.0f * Input.GetAxis("Horizontal");
-        FrontWheel_left.steerAngle = 12.0f * Input.GetAxis("Horizontal");
+        FrontWheel_right.steerAngle = 12.0f * GetAxisH;
+        FrontWheel_left.steerAngle = 12.0f * GetAxisH;
     }
 
     /// <summary>

@@ -160,6 +160,13 @@ public class ScreenTests : Play
     }
 
     [Fact]
+    public void FailScreenQuitButtonQuits()
+    {
+        Level(0);
+        Assert.Contains("\nquit", Do("enter checkpoint0_1", "tap overQuit"));
+    }
+
+    [Fact]
     public void WinScreenHomeButtonIsSilentWithSoundOff()
     {
         PlayerPrefs.SetInt("Sound", 1);
@@ -219,6 +226,9 @@ public class WorldTests : Play
         Do("axis Vertical 1", "axis Horizontal -1");
         Assert.Equal(300, Get<WheelCollider>("playerCar_colliderRR").motorTorque);
         Assert.Equal(-12, Get<WheelCollider>("playerCar_colliderFL").steerAngle);
+        Input.acceleration = new Vector3(0.2f, 0, 0);
+        Do("axis Horizontal 0", "wait 1");
+        Assert.Equal(12, Get<WheelCollider>("playerCar_colliderFR").steerAngle);
         Do("place myCar_colliderFL 5 5 5");
         Assert.Equal(new Vector3(5, 4.8f, 5), Named("myCar_wheelFL").transform.position);
         MyCar car = Get<MyCar>("myCar");

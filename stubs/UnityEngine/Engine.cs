@@ -38,6 +38,7 @@ namespace UnityEngine
             pending = null; quit = false; loadedLevelName = null; now = 0;
             Time.timeScale = 1; AudioListener.volume = 1;
             Input.touches = new Touch[0]; Input.mouseButton0Down = false; Input.keys.Clear(); Input.axes.Clear();
+            Input.acceleration = Vector3.zero;
         }
 
         public static void Register(string name, int index, Action build) => scenes[name] = (index, build);
