@@ -179,7 +179,6 @@ public class GameManager : MonoBehaviour {
     }
 
     public virtual void Update() {
-        bool g = true;
         // Blocks taps and the countdown until Start has hidden the instruction.
         if (instrution==true){
 			return;
@@ -190,7 +189,7 @@ public class GameManager : MonoBehaviour {
 			ScrnTap = true;
 
         }
-        if (!is_game_over && ScrnTap == g) {
+        if (!is_game_over && ScrnTap) {
             completionTime = completionTime - Time.deltaTime;
             }
         // Shows minutes and seconds, e.g. 125.7 left gives "02 : 05".

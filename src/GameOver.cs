@@ -43,32 +43,32 @@ public class GameOver : MonoBehaviour {
         }
         if (Input.touchCount > 0) {
             int i = 0;
-            Touch[] tempVar = Input.touches;
-            int tempVar2 = tempVar.Length;
-            for (; (i < tempVar2); i++) {
+            Touch[] touches = Input.touches;
+            int touchCount = touches.Length;
+            for (; (i < touchCount); i++) {
                 // A button shows its pressed texture on touch start; the action only happens when
                 // the touch ends over it.
-                if (tempVar[i].phase == TouchPhase.Began) {
-                    if (rePlay.HitTest(tempVar[i].position)) {
+                if (touches[i].phase == TouchPhase.Began) {
+                    if (rePlay.HitTest(touches[i].position)) {
                         if (PlayerPrefs.GetInt("Sound") == 0) {
                             GetComponent<AudioSource>().PlayOneShot(button_click);
                         }
                         rePlay.texture = rePlaySelectors[1];
-                    } else if (quit.HitTest(tempVar[i].position)) {
+                    } else if (quit.HitTest(touches[i].position)) {
                         if (PlayerPrefs.GetInt("Sound") == 0) {
                             GetComponent<AudioSource>().PlayOneShot(button_click);
                         }
                         quit.texture = quitSelectors[1];
                     }
-                } else if (tempVar[i].phase == TouchPhase.Ended) {
-                    if (rePlay.HitTest(tempVar[i].position)) {
+                } else if (touches[i].phase == TouchPhase.Ended) {
+                    if (rePlay.HitTest(touches[i].position)) {
                         // Time scale is reset before loading, since it persists across scenes.
                         Time.timeScale = 1;
                         Application.LoadLevel(Application.loadedLevel);
-                    } else if (quit.HitTest(tempVar[i].position)) {
+                    } else if (quit.HitTest(touches[i].position)) {
                         Time.timeScale = 1;
                         Application.Quit();
-                    } else if (home.HitTest(tempVar[i].position)) {
+                    } else if (home.HitTest(touches[i].position)) {
                         Time.timeScale = 1;
                         Application.LoadLevel("MainMenuHill");
                     }

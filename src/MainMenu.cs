@@ -52,23 +52,22 @@ public class MainMenu : MonoBehaviour {
     }
 
     public virtual void Update() {
-        bool i = true;
         // The first back press starts a 0.4 s timer that sets quit; holding or pressing again
         // after that quits the app.
         if ((Application.platform == RuntimePlatform.Android) && Input.GetKey(KeyCode.Escape)) {
             StartCoroutine(level_to_load());
 			
-            if (quit == i) {
+            if (quit) {
                 Application.Quit();
             }
         }
         if (Input.touchCount > 0) {
             int j = 0;
-            Touch[] tempVar2 = Input.touches;
-            int tempVar3 = tempVar2.Length;
-            for (; (j < tempVar3); j++) {
-				if (tempVar2[j].phase == TouchPhase.Began) {
-                    if (play.HitTest(tempVar2[j].position)) {
+            Touch[] touches = Input.touches;
+            int touchCount = touches.Length;
+            for (; (j < touchCount); j++) {
+				if (touches[j].phase == TouchPhase.Began) {
+                    if (play.HitTest(touches[j].position)) {
                         // The play button reads the music setting, not the sound setting, to
                         // decide on the click sound.
                         if (PlayerPrefs.GetInt("MusicON") == 0) {
@@ -77,7 +76,7 @@ public class MainMenu : MonoBehaviour {
                             GetComponent<AudioSource>().Stop();
                         }
                         play.texture = playSelectors[1];
-                    }else if (music.HitTest(tempVar2[j].position)) {
+                    }else if (music.HitTest(touches[j].position)) {
                         // The toggle clicks are played before the setting changes, so they sound
                         // even when turning it off.
                         GetComponent<AudioSource>().PlayOneShot(button_click);
@@ -92,7 +91,7 @@ public class MainMenu : MonoBehaviour {
                             music.texture = musicSelectors[0];
                             BGMusic.SetActive(true);
                         }
-                    } else if (sound.HitTest(tempVar2[j].position)) {
+                    } else if (sound.HitTest(touches[j].position)) {
                         GetComponent<AudioSource>().PlayOneShot(button_click);
                         if (PlayerPrefs.GetInt("Sound") == 0) {
                             PlayerPrefs.SetInt("Sound", 1);
@@ -103,19 +102,19 @@ public class MainMenu : MonoBehaviour {
                             sound.texture = soundSelectors[0];
                             busSound.SetActive(true);
                         }
-                    } else if (more.HitTest(tempVar2[j].position)) {
+                    } else if (more.HitTest(touches[j].position)) {
                         if (PlayerPrefs.GetInt("MusicON") == 0) {
                             GetComponent<AudioSource>().PlayOneShot(button_click);
                         }
                         more.texture = moreSelectors[1];
                     }
-                } else if (tempVar2[j].phase == TouchPhase.Ended) {
+                } else if (touches[j].phase == TouchPhase.Ended) {
                     // Buttons act on touch end; music and sound act on touch start, so their end
                     // branch is empty.
-                    if (play.HitTest(tempVar2[j].position)) {
+                    if (play.HitTest(touches[j].position)) {
                         Application.LoadLevel("LevelSelectionHill");
-                    } else if (music.HitTest(tempVar2[j].position)) {
-                    } else if (more.HitTest(tempVar2[j].position)) {
+                    } else if (music.HitTest(touches[j].position)) {
+                    } else if (more.HitTest(touches[j].position)) {
 						Application.OpenURL ("https://play.google.com/store/apps/developer?id=Sample+Publisher"); 
                     }
                     play.texture = playSelectors[0];

@@ -26,8 +26,7 @@ public class SelectLevel : MonoBehaviour
 		GameObject.Find("Ads").SendMessage("ShowHeyZap", SendMessageOptions.DontRequireReceiver);
 		// Restores normal time in case a paused scene left it slowed.
 		Time.timeScale = 1;
-		int clear = PlayerPrefs.GetInt("MissionClear");
-		unlocked = clear;
+		unlocked = PlayerPrefs.GetInt("MissionClear");
 		laoding.active = (false);
 	}
 
