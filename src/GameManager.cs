@@ -22,7 +22,7 @@ public class GameManager : MonoBehaviour {
     [NonSerialized]
     public static int i = 0;
     
-    object mission_Status;
+    int mission_Status;
     public bool instrution = true;
        
     [NonSerialized]
@@ -81,12 +81,11 @@ public class GameManager : MonoBehaviour {
         Time.timeScale = 1;
         taskFail.active = false;
         taskComp.active = false;
-        // Boxed int; object.Equals below matches only when the stored int equals the literal, so a
-        // level outside 0 to 9 gets no mission, no instruction and keeps instrution true.
+        // A level outside 0 to 9 gets no mission, no instruction and keeps instrution true.
         mission_Status = PlayerPrefs.GetInt("level");
         Debug.Log(mission_Status);
 		
-        if (object.Equals(mission_Status, 0)) {
+        if (mission_Status == 0) {
 			missions[0].active=true;
 			completionTime=60f;
 			Inst[0].active=true;
@@ -94,7 +93,7 @@ public class GameManager : MonoBehaviour {
 			Inst[0].active = false;
 			instrution = false;
             
-        }else if (object.Equals(mission_Status, 1)) {
+        }else if (mission_Status == 1) {
            missions[1].active=true;
 			completionTime=60f;
 			// Levels 1, 3 and 5 start the bus from this fixed position instead of where the scene
@@ -105,7 +104,7 @@ public class GameManager : MonoBehaviour {
 			Inst[1].active = false;
 			instrution = false;
             
-        }else if (object.Equals(mission_Status, 2)) {
+        }else if (mission_Status == 2) {
             missions[2].active=true;
 			completionTime=120f;
 			Inst[2].active = true;
@@ -113,7 +112,7 @@ public class GameManager : MonoBehaviour {
 			Inst[2].active = false;
 			instrution = false;
            
-        }else if (object.Equals(mission_Status, 3)) {
+        }else if (mission_Status == 3) {
            missions[3].active=true;
 			completionTime=180f;
 			busObj.transform.position=new Vector3(-278.9174f,75.03f,260.3271f);
@@ -122,7 +121,7 @@ public class GameManager : MonoBehaviour {
 			Inst[3].active = false;
 			instrution = false;
             
-        }else if (object.Equals(mission_Status, 4)) {
+        }else if (mission_Status == 4) {
             missions[4].active=true;
 			completionTime=240f;
 			Inst[4].active = true;
@@ -130,7 +129,7 @@ public class GameManager : MonoBehaviour {
 			Inst[4].active = false;
 			instrution = false;
            
-        }else if (object.Equals(mission_Status, 5)) {
+        }else if (mission_Status == 5) {
             missions[5].active=true;
 			completionTime=300f;
 			busObj.transform.position=new Vector3(-278.9174f,75.03f,260.3271f);
@@ -139,7 +138,7 @@ public class GameManager : MonoBehaviour {
 			Inst[5].active = false;
 			instrution = false;
            
-        }else if (object.Equals(mission_Status, 6)) {
+        }else if (mission_Status == 6) {
             missions[6].active=true;
 			completionTime=240f;
 			Inst[6].active = true;
@@ -147,7 +146,7 @@ public class GameManager : MonoBehaviour {
 			Inst[6].active = false;
 			instrution = false;
            
-        }else if (object.Equals(mission_Status, 7)) {
+        }else if (mission_Status == 7) {
             missions[7].active=true;
 			completionTime=240f;
 			Inst[7].active = true;
@@ -155,7 +154,7 @@ public class GameManager : MonoBehaviour {
 			Inst[7].active = false;
 			instrution = false;
             
-        }else if (object.Equals(mission_Status, 8)) {
+        }else if (mission_Status == 8) {
             missions[8].active=true;
 			completionTime=240f;
 			Inst[8].active = true;
@@ -163,7 +162,7 @@ public class GameManager : MonoBehaviour {
 			Inst[8].active = false;
 			instrution = false;
             
-        }else if (object.Equals(mission_Status, 9)) {
+        }else if (mission_Status == 9) {
             missions[9].active=true;
 			completionTime=240f;
 			Inst[9].active = true;
@@ -215,14 +214,14 @@ public class GameManager : MonoBehaviour {
                 missions[i].active=false;
             }
         }
-        if (object.Equals(mission_Status, 0)) {
+        if (mission_Status == 0) {
             // Each level needs its own checkpoint count and pickup count; the pairs below are
             // checkpoint/pickups per level: 0 to 2 need 1/1, 3 needs 1/2, 4 needs 2/2, 5 needs
             // 8/3, 6 needs 9/3, 7 needs 10/4, 8 needs 11/4, 9 needs 12/4.
             if ((checkPoint == 1 && !(completionTime <= 0))) {
                 if (TriggerAndpick.pickcounter == 1) {
                     taskComp.active=true;
-                    this.setPlayerprefValue(Convert.ToInt32(mission_Status));
+                    this.setPlayerprefValue(mission_Status);
                     checkPoint = 0;
                     TriggerAndpick.pickcounter = 0;
                     Time.timeScale = 0.01f;
@@ -234,11 +233,11 @@ public class GameManager : MonoBehaviour {
                     completionTime=0;
                 }
             }
-        }else if (object.Equals(mission_Status, 1)) {
+        }else if (mission_Status == 1) {
             if ((checkPoint == 1 && !(completionTime <= 0))) {
                 if (TriggerAndpick.pickcounter == 1) {
                     taskComp.active=true;
-                    this.setPlayerprefValue(Convert.ToInt32(mission_Status));
+                    this.setPlayerprefValue(mission_Status);
                     checkPoint = 0;
                     TriggerAndpick.pickcounter = 0;
                     Time.timeScale = 0.01f;
@@ -250,11 +249,11 @@ public class GameManager : MonoBehaviour {
                     completionTime=0;
                 }
             }
-        }else if (object.Equals(mission_Status, 2)) {
+        }else if (mission_Status == 2) {
             if ((checkPoint == 1 && !(completionTime <= 0))) {
                 if (TriggerAndpick.pickcounter == 1) {
                     taskComp.active=true;
-                    this.setPlayerprefValue(Convert.ToInt32(mission_Status));
+                    this.setPlayerprefValue(mission_Status);
                     checkPoint = 0;
                     TriggerAndpick.pickcounter = 0;
                     Time.timeScale = 0.01f;
@@ -266,11 +265,11 @@ public class GameManager : MonoBehaviour {
                     completionTime=0;
                 }
             }
-        }else if (object.Equals(mission_Status, 3)) {
+        }else if (mission_Status == 3) {
             if ((checkPoint == 1 && !(completionTime <= 0))) {
                 if (TriggerAndpick.pickcounter == 2) {
                     taskComp.active=true;
-                    this.setPlayerprefValue(Convert.ToInt32(mission_Status));
+                    this.setPlayerprefValue(mission_Status);
                     checkPoint = 0;
                     TriggerAndpick.pickcounter = 0;
                     Time.timeScale = 0.01f;
@@ -282,11 +281,11 @@ public class GameManager : MonoBehaviour {
                     completionTime=0;
                 }
             }
-        }else if (object.Equals(mission_Status, 4)) {
+        }else if (mission_Status == 4) {
             if ((checkPoint == 2 && !(completionTime <= 0))) {
                 if (TriggerAndpick.pickcounter == 2) {
                     taskComp.active=true;
-                    this.setPlayerprefValue(Convert.ToInt32(mission_Status));
+                    this.setPlayerprefValue(mission_Status);
                     checkPoint = 0;
                     TriggerAndpick.pickcounter = 0;
                     Time.timeScale = 0.01f;
@@ -298,11 +297,11 @@ public class GameManager : MonoBehaviour {
                     completionTime=0;
                 }
             }
-        }else if (object.Equals(mission_Status, 5)) {
+        }else if (mission_Status == 5) {
             if ((checkPoint == 8 && !(completionTime <= 0))) {
                 if (TriggerAndpick.pickcounter == 3) {
                     taskComp.active=true;
-                    this.setPlayerprefValue(Convert.ToInt32(mission_Status));
+                    this.setPlayerprefValue(mission_Status);
                     checkPoint = 0;
                     TriggerAndpick.pickcounter = 0;
                     Time.timeScale = 0.01f;
@@ -314,11 +313,11 @@ public class GameManager : MonoBehaviour {
                     completionTime=0;
                 }
             }
-        }else if (object.Equals(mission_Status, 6)) {
+        }else if (mission_Status == 6) {
             if ((checkPoint == 9 && !(completionTime <= 0))) {
                 if (TriggerAndpick.pickcounter == 3) {
                     taskComp.active=true;
-                    this.setPlayerprefValue(Convert.ToInt32(mission_Status));
+                    this.setPlayerprefValue(mission_Status);
                     checkPoint = 0;
                     TriggerAndpick.pickcounter = 0;
                     Time.timeScale = 0.01f;
@@ -330,11 +329,11 @@ public class GameManager : MonoBehaviour {
                     completionTime=0;
                 }
             }
-        }else if (object.Equals(mission_Status, 7)) {
+        }else if (mission_Status == 7) {
             if ((checkPoint == 10 && !(completionTime <= 0))) {
                 if (TriggerAndpick.pickcounter == 4) {
                     taskComp.active=true;
-                    this.setPlayerprefValue(Convert.ToInt32(mission_Status));
+                    this.setPlayerprefValue(mission_Status);
                     checkPoint = 0;
                     TriggerAndpick.pickcounter = 0;
                     Time.timeScale = 0.01f;
@@ -346,11 +345,11 @@ public class GameManager : MonoBehaviour {
                     completionTime=0;
                 }
             }
-        }else if (object.Equals(mission_Status, 8)) {
+        }else if (mission_Status == 8) {
             if ((checkPoint == 11 && !(completionTime <= 0))) {
                 if (TriggerAndpick.pickcounter == 4) {
                     taskComp.active=true;
-                    this.setPlayerprefValue(Convert.ToInt32(mission_Status));
+                    this.setPlayerprefValue(mission_Status);
                     checkPoint = 0;
                     TriggerAndpick.pickcounter = 0;
                     Time.timeScale = 0.01f;
@@ -362,11 +361,11 @@ public class GameManager : MonoBehaviour {
                     completionTime=0;
                 }
             }
-        }else if (object.Equals(mission_Status, 9)) {
+        }else if (mission_Status == 9) {
             if ((checkPoint == 12 && !(completionTime <= 0))) {
                 if (TriggerAndpick.pickcounter == 4) {
                     taskComp.active=true;
-                    this.setPlayerprefValue(Convert.ToInt32(mission_Status));
+                    this.setPlayerprefValue(mission_Status);
                     checkPoint = 0;
                     TriggerAndpick.pickcounter = 0;
                     Time.timeScale = 0.01f;

@@ -77,7 +77,7 @@ public class Win1 : UnityEngine.MonoBehaviour
                 // level changes on release over a button. Each selector array needs two textures.
                 if ( touch.phase == UnityEngine.TouchPhase.Began )
                 {
-                    if ( rePlay.HitTest( ( UnityEngine.Vector3 )touch.position ) )
+                    if ( rePlay.HitTest( touch.position ) )
                     {
                         // Volume is forced to 1 here even if Start muted it.
                         UnityEngine.AudioListener.volume = 1;
@@ -90,7 +90,7 @@ public class Win1 : UnityEngine.MonoBehaviour
                         rePlay.texture = rePlaySelectors[1];
                     }
 
-                     else if ( next.HitTest( ( UnityEngine.Vector3 )touch.position ) )
+                     else if ( next.HitTest( touch.position ) )
                     {
                         UnityEngine.AudioListener.volume = 1;
 
@@ -102,7 +102,7 @@ public class Win1 : UnityEngine.MonoBehaviour
                         next.texture = nextSelectors[1];
                     }
 
-                     else if ( home.HitTest( ( UnityEngine.Vector3 )touch.position ) )
+                     else if ( home.HitTest( touch.position ) )
                     {
                         UnityEngine.AudioListener.volume = 1;
 
@@ -117,7 +117,7 @@ public class Win1 : UnityEngine.MonoBehaviour
 
                  else if ( touch.phase == UnityEngine.TouchPhase.Ended )
                 {
-                    if ( rePlay.HitTest( ( UnityEngine.Vector3 )touch.position ) )
+                    if ( rePlay.HitTest( touch.position ) )
                     {
                         // timeScale is global and survives LoadLevel. It must be restored first,
                         // or the loaded scene would run at 0.001.
@@ -125,13 +125,13 @@ public class Win1 : UnityEngine.MonoBehaviour
                         UnityEngine.Application.LoadLevel( UnityEngine.Application.loadedLevel );
                     }
 
-                     else if ( next.HitTest( ( UnityEngine.Vector3 )touch.position ) )
+                     else if ( next.HitTest( touch.position ) )
                     {
                         UnityEngine.Time.timeScale = 1;
                         UnityEngine.Application.LoadLevel( "LevelSelectionHill" );
                     }
 
-                     else if ( home.HitTest( ( UnityEngine.Vector3 )touch.position ) )
+                     else if ( home.HitTest( touch.position ) )
                     {
                         UnityEngine.Time.timeScale = 1;
                         UnityEngine.Application.LoadLevel( "MainMenuHill" );
