@@ -39,7 +39,7 @@ public class MoveTowards : MonoBehaviour {
             diff = (this.target - base.transform.position);
             // Exact equality works because MoveTowards lands exactly on the target once within one
             // step.
-            if (diff == new Vector3(0, 0, 0)) {
+            if (diff == Vector3.zero) {
                 this.towardsTarget = false;
                 this.towardsInitial = true;
             }
@@ -52,7 +52,7 @@ public class MoveTowards : MonoBehaviour {
         }
         if ((this.willMoveBack == true) && (this.towardsInitial == true)) {
             diff = ((this.target + new Vector3(0, 0, 50)) - base.transform.position);
-            if (diff == new Vector3(0, 0, 0)) {
+            if (diff == Vector3.zero) {
                 Die();
             }
             // Each frame starts a new coroutine that moves one step 3 seconds later, so the return

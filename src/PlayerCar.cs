@@ -32,7 +32,7 @@ public class PlayerCar : MonoBehaviour
     {
         AccelerateVal = 40;
         // Centre of mass sits at the body's local origin.
-        rigidbody.centerOfMass = new Vector3(0, 0, 0);
+        rigidbody.centerOfMass = Vector3.zero;
         // Tilt at start becomes the neutral reference for later readings.
         zeroAcceleration = Input.acceleration;
         currentAcceletaion = Vector3.zero;
