@@ -55,7 +55,7 @@ public class MainMenu : MonoBehaviour {
         // The first back press starts a 0.4 s timer that sets quit; holding or pressing again
         // after that quits the app.
         if ((Application.platform == RuntimePlatform.Android) && Input.GetKey(KeyCode.Escape)) {
-            StartCoroutine(level_to_load());
+            StartCoroutine(enable_quit());
 			
             if (quit) {
                 Application.Quit();
@@ -126,7 +126,7 @@ public class MainMenu : MonoBehaviour {
     /// <summary>
     /// Delay keeps the same back press from quitting at once.
     /// </summary>
-    public virtual IEnumerator level_to_load() {
+    public virtual IEnumerator enable_quit() {
         yield return new WaitForSeconds(0.4f);
         quit = true;
 		menu_back_press = true;

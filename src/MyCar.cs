@@ -14,7 +14,7 @@ public class MyCar : MonoBehaviour
 	public WheelCollider FrontRightWheel;
 	public WheelCollider RareLeftWheel;
 	public WheelCollider RareRightWheel;
-	private float Value = 1f;
+	private float speedFactor = 1f;
 	public GameObject myCar;
 	public float[] GearRatio;
 	private int CurrentGear;
@@ -22,7 +22,7 @@ public class MyCar : MonoBehaviour
 	private float MaxEngineRPM = 3000f;
 	private float MinEngineRPM = 1000f;
 	private float EngineRPM;
-	private int a;
+	private int startTime;
 	private int time;
 	private int min;
 	private int sec;
@@ -56,7 +56,7 @@ public class MyCar : MonoBehaviour
 	public virtual void Start()
 	{
 		Go = true;
-		a = (int)Time.time;
+		startTime = (int)Time.time;
 		startPos = transform.position;
 	}
 
@@ -75,9 +75,9 @@ public class MyCar : MonoBehaviour
 		ShiftGears();
 		FrontLeftWheel.motorTorque = EngineTorque / GearRatio[CurrentGear] * 0.95f;
 		FrontRightWheel.motorTorque = EngineTorque / GearRatio[CurrentGear] * 0.95f;
-		// These overwrite the 0.95 assignments above, so Value sets the applied torque.
-		FrontLeftWheel.motorTorque = EngineTorque / GearRatio[CurrentGear] * Value;
-		FrontRightWheel.motorTorque = EngineTorque / GearRatio[CurrentGear] * Value;
+		// These overwrite the 0.95 assignments above, so speedFactor sets the applied torque.
+		FrontLeftWheel.motorTorque = EngineTorque / GearRatio[CurrentGear] * speedFactor;
+		FrontRightWheel.motorTorque = EngineTorque / GearRatio[CurrentGear] * speedFactor;
 	}
 
 	/// <summary>
@@ -146,7 +146,7 @@ public class MyCar : MonoBehaviour
 		hasWheelContact = false;
 	}
 
-	public virtual IEnumerator IEnumerator()
+	public virtual IEnumerator LoadMainMenu()
 	{
 		// Shows the small Android spinner while scene 0 loads.
 		Handheld.SetActivityIndicatorStyle(AndroidActivityIndicatorStyle.Small);

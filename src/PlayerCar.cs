@@ -21,7 +21,7 @@ public class PlayerCar : MonoBehaviour
     int AccelerateVal;
     private float EngineRPM;
     private Vector3 zeroAcceleration;
-    private Vector3 currentAcceletaion;
+    private Vector3 currentAcceleration;
     private float sensH = 10;
     private float sensV = 10;
     private float smooth = 0.5f;
@@ -35,7 +35,7 @@ public class PlayerCar : MonoBehaviour
         rigidbody.centerOfMass = Vector3.zero;
         // Tilt at start becomes the neutral reference for later readings.
         zeroAcceleration = Input.acceleration;
-        currentAcceletaion = Vector3.zero;
+        currentAcceleration = Vector3.zero;
     }
 
     public void Update()
@@ -48,9 +48,9 @@ public class PlayerCar : MonoBehaviour
         // This is overwritten below by the Vertical axis torque.
         RearWheel_left.motorTorque = EngineTorque / GearRatio[CurrentGear] * speedFactor;
         // Moves deltaTime/0.5 of the way to the new tilt each frame, smoothing sensor noise.
-        currentAcceletaion = Vector3.Lerp(currentAcceletaion, Input.acceleration - zeroAcceleration,
+        currentAcceleration = Vector3.Lerp(currentAcceleration, Input.acceleration - zeroAcceleration,
             Time.deltaTime / smooth);
-        GetAxisH = Mathf.Clamp(currentAcceletaion.x * sensH + Input.GetAxis("Horizontal"), -1, 1);
+        GetAxisH = Mathf.Clamp(currentAcceleration.x * sensH + Input.GetAxis("Horizontal"), -1, 1);
         RearWheel_right.motorTorque = EngineTorque / GearRatio[CurrentGear] * Input.GetAxis("Vertical");
         RearWheel_left.motorTorque = EngineTorque / GearRatio[CurrentGear] * Input.GetAxis("Vertical");
         // Steering spans plus or minus 12 degrees.

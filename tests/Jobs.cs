@@ -232,7 +232,7 @@ public class WorldTests : Play
         Do("place myCar_colliderFL 5 5 5");
         Assert.Equal(new Vector3(5, 4.8f, 5), Named("myCar_wheelFL").transform.position);
         MyCar car = Get<MyCar>("myCar");
-        car.StartCoroutine(car.IEnumerator());
+        car.StartCoroutine(car.LoadMainMenu());
         Assert.Contains("scene: MainMenuHill", Do("wait 0.02"));
     }
 
